@@ -1,0 +1,33 @@
+/// <summary>
+/// On the first read, Instance creates one shared T through its parameterless constructor, which
+/// the new() constraint requires.
+/// </summary>
+public abstract class Singleton<T> where T : new()
+{
+    private static T instance;
+
+    protected Singleton()
+    {
+    }
+
+    public static T Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                T defaultInstance = default(T);
+                if (defaultInstance != null)
+                {
+                    defaultInstance = default(T);
+                    instance = defaultInstance;
+                }
+                else
+                {
+                    instance = new T();
+                }
+            }
+            return instance;
+        }
+    }
+}

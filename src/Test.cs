@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour that adds nothing beyond MonoBehaviour.
+/// </summary>
+public class Test : MonoBehaviour
+{
+}

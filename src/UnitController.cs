@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UnitController : MonoBehaviour
+{
+    public virtual void Run() { }
+
+    public virtual void Stop() { }
+}
