@@ -75,10 +75,10 @@ namespace Middle
                 Data.DataDelivery.Instance.WriteSound(value);
                 // Sound changes use the music category; only the label tells sound and music
                 // apart.
-                Middle.Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_MUSIC;
-                Middle.Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_CHANGE;
-                Middle.Singleton<PlatformEvent>.Instance.analyticLabelName = isSoundOn ? KeyAnalytics.LABE_SOUND_ON : KeyAnalytics.LABE_SOUND_OFF;
-                Middle.Singleton<PlatformEvent>.Instance.analyticEvent.Invoke();
+                Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_MUSIC;
+                Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_CHANGE;
+                Singleton<PlatformEvent>.Instance.analyticLabelName = isSoundOn ? KeyAnalytics.LABE_SOUND_ON : KeyAnalytics.LABE_SOUND_OFF;
+                Singleton<PlatformEvent>.Instance.analyticEvent.Invoke();
             }
         }
 
@@ -100,10 +100,10 @@ namespace Middle
                 else
                     MenuBackgroundMusic.Instance.TurnOff();
 
-                Middle.Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_MUSIC;
-                Middle.Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_CHANGE;
-                Middle.Singleton<PlatformEvent>.Instance.analyticLabelName = isMusicOn ? KeyAnalytics.LABE_MUSIC_ON : KeyAnalytics.LABE_MUSIC_OFF;
-                Middle.Singleton<PlatformEvent>.Instance.analyticEvent.Invoke();
+                Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_MUSIC;
+                Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_CHANGE;
+                Singleton<PlatformEvent>.Instance.analyticLabelName = isMusicOn ? KeyAnalytics.LABE_MUSIC_ON : KeyAnalytics.LABE_MUSIC_OFF;
+                Singleton<PlatformEvent>.Instance.analyticEvent.Invoke();
             }
         }
 
@@ -118,10 +118,10 @@ namespace Middle
             {
                 isVibrationOn = value;
                 Data.DataDelivery.Instance.WriteVibration(isVibrationOn);
-                Middle.Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_VIBRATE;
-                Middle.Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_CHANGE;
-                Middle.Singleton<PlatformEvent>.Instance.analyticLabelName = isVibrationOn ? KeyAnalytics.LABE_VIBRATE_ON : KeyAnalytics.LABE_VIBRATE_OFF;
-                Middle.Singleton<PlatformEvent>.Instance.analyticEvent.Invoke();
+                Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_VIBRATE;
+                Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_CHANGE;
+                Singleton<PlatformEvent>.Instance.analyticLabelName = isVibrationOn ? KeyAnalytics.LABE_VIBRATE_ON : KeyAnalytics.LABE_VIBRATE_OFF;
+                Singleton<PlatformEvent>.Instance.analyticEvent.Invoke();
             }
         }
 

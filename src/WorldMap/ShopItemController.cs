@@ -75,34 +75,34 @@ namespace WorldMap
             switch (itemId)
             {
                 case Item.restore:
-                    Singleton<PlatformEvent>.Instance.restoreInAppPurchase();
+                    Singleton<PlatformEvent>.Instance.restoreInAppPurchase.Invoke();
                     break;
                 case Item.remove_ads:
-                    Singleton<PlatformEvent>.Instance.buyRemoveAds();
+                    Singleton<PlatformEvent>.Instance.buyRemoveAds.Invoke();
                     break;
                 case Item.buy_all:
-                    Singleton<PlatformEvent>.Instance.buyAll();
+                    Singleton<PlatformEvent>.Instance.buyAll.Invoke();
                     break;
                 case Item.weapon_1:
-                    Singleton<PlatformEvent>.Instance.buyWeaponGravityField();
+                    Singleton<PlatformEvent>.Instance.buyWeaponGravityField.Invoke();
                     break;
                 case Item.tower_8:
-                    Singleton<PlatformEvent>.Instance.buyTower8();
+                    Singleton<PlatformEvent>.Instance.buyTower8.Invoke();
                     break;
                 case Item.tower_9:
-                    Singleton<PlatformEvent>.Instance.buyTower9();
+                    Singleton<PlatformEvent>.Instance.buyTower9.Invoke();
                     break;
                 case Item.tower_10:
-                    Singleton<PlatformEvent>.Instance.buyTower10();
+                    Singleton<PlatformEvent>.Instance.buyTower10.Invoke();
                     break;
                 case Item.tower_11:
-                    Singleton<PlatformEvent>.Instance.buyTower11();
+                    Singleton<PlatformEvent>.Instance.buyTower11.Invoke();
                     break;
                 case Item.tower_12:
-                    Singleton<PlatformEvent>.Instance.buyTower12();
+                    Singleton<PlatformEvent>.Instance.buyTower12.Invoke();
                     break;
                 case Item.tower_13:
-                    Singleton<PlatformEvent>.Instance.buyTower13();
+                    Singleton<PlatformEvent>.Instance.buyTower13.Invoke();
                     break;
             }
         }

@@ -139,10 +139,10 @@ namespace WorldMap
             switch (wikiItemType)
             {
                 case WikiItemType.Tower:
-                    itemName.text = stt + WorldMap.Parameter.TowerParameter.Instance.GetTowerName(itemId);
+                    itemName.text = stt + Parameter.TowerParameter.Instance.GetTowerName(itemId);
                     break;
                 case WikiItemType.Eenemy:
-                    itemName.text = stt + WorldMap.Parameter.EnemyParameter.Instance.GetEnemyName(itemId);
+                    itemName.text = stt + Parameter.EnemyParameter.Instance.GetEnemyName(itemId);
                     break;
                 case WikiItemType.Weapon:
                     itemName.text = stt + Parameter.WeaponParameter.Instance.GetWeaponName(itemId);
@@ -156,10 +156,10 @@ namespace WorldMap
             switch (wikiItemType)
             {
                 case WikiItemType.Tower:
-                    itemDescription.text = WorldMap.Parameter.TowerParameter.Instance.GetTowerDescription(itemId);
+                    itemDescription.text = Parameter.TowerParameter.Instance.GetTowerDescription(itemId);
                     break;
                 case WikiItemType.Eenemy:
-                    itemDescription.text = WorldMap.Parameter.EnemyParameter.Instance.GetEnemyDescription(itemId);
+                    itemDescription.text = Parameter.EnemyParameter.Instance.GetEnemyDescription(itemId);
                     break;
                 case WikiItemType.Weapon:
                     itemDescription.text = Parameter.WeaponParameter.Instance.GetWeaponDescription(itemId);
@@ -176,14 +176,14 @@ namespace WorldMap
             switch (wikiItemType)
             {
                 case WikiItemType.Tower:
-                    progress0 = WorldMap.Parameter.TowerParameter.Instance.GetDamagePecent(itemId);
-                    progress1 = WorldMap.Parameter.TowerParameter.Instance.GetRangePecent(itemId);
-                    progress2 = WorldMap.Parameter.TowerParameter.Instance.GetReloadPecent(itemId);
+                    progress0 = Parameter.TowerParameter.Instance.GetDamagePecent(itemId);
+                    progress1 = Parameter.TowerParameter.Instance.GetRangePecent(itemId);
+                    progress2 = Parameter.TowerParameter.Instance.GetReloadPecent(itemId);
 
                     break;
                 case WikiItemType.Eenemy:
-                    progress0 = WorldMap.Parameter.EnemyParameter.Instance.GetHealthPercent(itemId);
-                    progress1 = WorldMap.Parameter.EnemyParameter.Instance.GetSpeedPercent(itemId);
+                    progress0 = Parameter.EnemyParameter.Instance.GetHealthPercent(itemId);
+                    progress1 = Parameter.EnemyParameter.Instance.GetSpeedPercent(itemId);
                     break;
             }
 

@@ -40,7 +40,7 @@ namespace WorldMap
             MenuBackgroundMusic.Instance.Play();
 
             Singleton<PlatformEvent>.Instance.analyticViewname = KeyAnalytics.VIEW_MAIN_MENU;
-            Singleton<PlatformEvent>.Instance.analyticView();
+            Singleton<PlatformEvent>.Instance.analyticView.Invoke();
 
             // Shown only after a victory with map 2 unlocked. IsVictory is cleared only when the
             // popup opens, so it stays set once rating is done.

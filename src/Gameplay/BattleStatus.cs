@@ -1,0 +1,8 @@
+namespace Gameplay
+{
+    public enum BattleStatus
+    {
+        Victory,
+        Defeat
+    }
+}

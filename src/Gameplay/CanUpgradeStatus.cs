@@ -1,0 +1,9 @@
+namespace Gameplay
+{
+    public enum CanUpgradeStatus
+    {
+        CanUpgrade,
+        CannotUpgrade,
+        MaxUpgrade
+    }
+}

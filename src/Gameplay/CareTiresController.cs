@@ -1,0 +1,48 @@
+using UnityEngine;
+
+namespace Gameplay
+{
+    /// <summary>
+    /// Tyre marks under a car enemy: follows the car every frame at the car's speed (1 is full
+    /// speed) until Stop sends it back to the EffectSpawner pool.
+    /// </summary>
+    public class CareTiresController : EffectsController
+    {
+        [HideInInspector] public float speed;
+
+        private Transform target;
+
+        public void Init(Transform target, float speed)
+        {
+            this.target = target;
+            SetSpeed(speed);
+            Play();
+            Follow();
+        }
+
+        public void SetSpeed(float speed)
+        {
+            this.speed = speed;
+        }
+
+        public override void Stop()
+        {
+            target = null;
+            base.Stop();
+        }
+
+        private void LateUpdate()
+        {
+            Follow();
+        }
+
+        private void Follow()
+        {
+            if (target)
+            {
+                transform.position = target.position;
+                transform.rotation = target.rotation;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Gameplay
+{
+    public enum DamageFXType
+    {
+        Burning,
+        Ice,
+        FireRed,
+        FireBlue,
+        Brightness,
+        Toxic
+    }
+}

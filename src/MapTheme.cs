@@ -1,0 +1,10 @@
+/// <summary>
+/// Battle music theme; the value indexes GameplayBackgroundMusic.audioSources.
+/// </summary>
+public enum MapTheme
+{
+    Forest,
+    Desert,
+    Snow,
+    Volcano
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Pool of the explosion shown where an enemy dies; the explosion stops itself after its timeLife
+/// and is free again once inactive.
+/// </summary>
+public class SpawnEnemyExplosionController : SingletonMonoBehaviour<SpawnEnemyExplosionController>
+{
+    public Gameplay.EffectsController explosionPrefab;
+
+    private List<Gameplay.EffectsController> pool = new List<Gameplay.EffectsController>();
+
+    public Gameplay.EffectsController Get()
+    {
+        Gameplay.EffectsController explosion = null;
+        foreach (Gameplay.EffectsController item in pool)
+        {
+            if (!item.gameObject.activeSelf)
+            {
+                explosion = item;
+                break;
+            }
+        }
+        if (explosion == null)
+        {
+            explosion = Instantiate(explosionPrefab);
+            explosion.transform.SetParent(transform);
+            pool.Add(explosion);
+        }
+        explosion.Play();
+        return explosion;
+    }
+}

@@ -1,0 +1,11 @@
+namespace WorldMap
+{
+    public interface IPopup
+    {
+        void Open();
+
+        void Close();
+
+        void Toggle();
+    }
+}

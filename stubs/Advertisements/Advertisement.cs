@@ -1,0 +1,29 @@
+// Stand-in for Unity Ads: an ad is always ready and a rewarded video always reports Finished.
+namespace UnityEngine.Advertisements
+{
+    public static class Advertisement
+    {
+        public static bool IsReady()
+        {
+            return true;
+        }
+
+        public static void Show(string placementId, ShowOptions options)
+        {
+            Debug.Log("Ads: rewarded video shown");
+            options.resultCallback(ShowResult.Finished);
+        }
+    }
+
+    public class ShowOptions
+    {
+        public System.Action<ShowResult> resultCallback;
+    }
+
+    public enum ShowResult
+    {
+        Failed,
+        Skipped,
+        Finished
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Spine's AnimationState: the Complete event can be subscribed; nothing plays, so it never fires.
+namespace Spine
+{
+    public class AnimationState
+    {
+        public delegate void TrackEntryDelegate(AnimationState state, int trackIndex, int loopCount);
+
+        public event TrackEntryDelegate Complete;
+    }
+}
