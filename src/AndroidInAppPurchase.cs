@@ -190,8 +190,8 @@ public class AndroidInAppPurchase
 
         if (result.isSuccess)
         {
-            UpdateStoreData(true);
             _isInited = true;
+            UpdateStoreData(true);
         }
         else
         {

@@ -33,10 +33,20 @@ public class SettingPopupController : NGUIPopupController
         BasicClose();
     }
 
+    /// <summary>
+    /// A click on the backdrop closes the popup; in the battle it also resumes.
+    /// </summary>
     public override void OnClick()
     {
         base.OnClick();
-        Close();
+        if (Gameplay.GameplayManager.Current)
+        {
+            OnClickResume();
+        }
+        else
+        {
+            Close();
+        }
     }
 
     /// <summary>

@@ -32,8 +32,8 @@ namespace Game.Tests
         protected static void NewRun()
         {
             EngineLoop.Reset();
-            ResetStatics(typeof(GameApplication).Assembly);
-            ResetStatics(typeof(AndroidInAppPurchaseManager).Assembly);
+            ResetStatics(typeof(GameApplication).Assembly, false);
+            ResetStatics(typeof(AndroidInAppPurchaseManager).Assembly, true);
             PlayerPrefs.Reload();
             Scenes.Register();
         }
@@ -75,7 +75,7 @@ namespace Game.Tests
         /// Forgets what the last run held in static fields (singletons, current objects, flags), as a
         /// new process would; the engine's own clock and registries stay.
         /// </summary>
-        private static void ResetStatics(Assembly assembly)
+        private static void ResetStatics(Assembly assembly, bool strings)
         {
             foreach (Type type in assembly.GetTypes())
             {
@@ -83,34 +83,27 @@ namespace Game.Tests
                 {
                     if (type.BaseType != null && type.BaseType.IsGenericType && !type.BaseType.ContainsGenericParameters)
                     {
-                        ResetFields(type.BaseType);
+                        ResetFields(type.BaseType, strings);
                     }
                     continue;
                 }
-                ResetFields(type);
+                ResetFields(type, strings);
                 if (type.BaseType != null && type.BaseType.IsGenericType && !type.BaseType.ContainsGenericParameters)
                 {
-                    ResetFields(type.BaseType);
+                    ResetFields(type.BaseType, strings);
                 }
             }
         }
 
-        private static void ResetFields(Type type)
+        private static void ResetFields(Type type, bool strings)
         {
             foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (field.IsLiteral || field.IsInitOnly || field.FieldType == typeof(string))
+                if (field.IsLiteral || field.IsInitOnly || (field.FieldType == typeof(string) && !strings))
                 {
                     continue;
                 }
-                if (!field.FieldType.IsValueType)
-                {
-                    field.SetValue(null, null);
-                }
-                else if (field.FieldType == typeof(bool))
-                {
-                    field.SetValue(null, false);
-                }
+                field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
             }
         }
     }

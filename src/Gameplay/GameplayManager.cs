@@ -48,6 +48,7 @@ namespace Gameplay
             Config.Instance.LineCount = mapInfo.lineCount;
 
             CanvasController.Current.InitGame();
+            Loading.Instance.HideLoading();
             Singleton<PlatformEvent>.Instance.analyticViewname = KeyAnalytics.VIEW_GAMEPLAY;
             Singleton<PlatformEvent>.Instance.analyticView.Invoke();
             ShowStartWaveButton(false);

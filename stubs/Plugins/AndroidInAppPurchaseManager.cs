@@ -1,5 +1,6 @@
-// Stand-in for the Google Play billing plug-in: the store answers at once; nothing is paid, so a
-// purchase fails as unpaid and the inventory is empty, unless a test marks a product bought.
+// Stand-in for the Google Play billing plug-in: the store answers on the next frame, through the
+// plug-in's hidden listener object; nothing is paid, so a purchase fails as unpaid and the
+// inventory is empty, unless a test marks a product bought.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,11 +12,17 @@ public class AndroidInAppPurchaseManager
     public static event Action<BillingResult> ActionBillingSetupFinished;
     public static event Action<BillingResult> ActionRetrieveProducsFinished;
 
-    public static readonly AndroidInAppPurchaseManager Client = new AndroidInAppPurchaseManager();
+    private static AndroidInAppPurchaseManager client;
+
+    public static AndroidInAppPurchaseManager Client
+    {
+        get { return client ?? (client = new AndroidInAppPurchaseManager()); }
+    }
 
     public readonly List<string> Products = new List<string>();
     public readonly AndroidInventory Inventory = new AndroidInventory();
     private readonly List<string> paid = new List<string>();
+    private BillingListener listener;
 
     public void AddProduct(string sku)
     {
@@ -70,9 +77,35 @@ public class AndroidInAppPurchaseManager
 
     private static void Raise(Action<BillingResult> action, BillingResult result)
     {
-        if (action != null)
+        if (action == null)
         {
-            action(result);
+            return;
+        }
+        if (Client.listener == null)
+        {
+            GameObject go = new GameObject("[Billing]");
+            UnityEngine.Object.DontDestroyOnLoad(go);
+            Client.listener = go.AddComponent<BillingListener>();
+        }
+        Client.listener.answers.Add(() => action(result));
+    }
+}
+
+/// <summary>
+/// The plug-in's hidden object that receives the store's answers; the game's handlers run in its
+/// Update, a frame after the request, as with the real store.
+/// </summary>
+public class BillingListener : MonoBehaviour
+{
+    internal readonly List<Action> answers = new List<Action>();
+
+    private void Update()
+    {
+        Action[] due = answers.ToArray();
+        answers.Clear();
+        foreach (Action answer in due)
+        {
+            answer();
         }
     }
 }

@@ -5,6 +5,8 @@ namespace Spine
     {
         public delegate void TrackEntryDelegate(AnimationState state, int trackIndex, int loopCount);
 
+#pragma warning disable CS0067
         public event TrackEntryDelegate Complete;
+#pragma warning restore CS0067
     }
 }
