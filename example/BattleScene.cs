@@ -25,6 +25,7 @@ namespace Example
             new[] { -9f, -2.5f, -3f, -2.5f, 0f, -0.5f, 9f, -0.5f }
         };
 
+        private static readonly List<GameObject> roots = new List<GameObject>();
         private static GameObject settings, endGame;
         private static List<BulletExplosionController> explosions;
         private static List<EffectsController> effects;
@@ -37,17 +38,17 @@ namespace Example
                 BuildPrefabs();
             }
             // Creation order is Start order: analytics listens before the battle sends its view.
-            GameObject analytics = Kit.Node<AnalyticsManager>("Analytics").gameObject;
-            GameObject playGames = Kit.Node<PlayGamesServices>("Play Games").gameObject;
-            GameObject billing = Kit.Node<InAppPurchaseManager>("Billing").gameObject;
-            Loading loading = Kit.Node<Loading>("Loading");
+            Root<AnalyticsManager>("Analytics");
+            Root<PlayGamesServices>("Play Games");
+            Root<InAppPurchaseManager>("Billing");
+            Loading loading = Root<Loading>("Loading");
             Kit.Set(loading, "loadingScreen", Label("Loading screen", loading.transform, "Loading...").gameObject);
-            GameObject uiSounds = Kit.Blank(Kit.Node<UISoundManager>("UI sounds")).gameObject;
-            GameObject camera = Kit.Node<Camera>("Main Camera").gameObject;
+            Kit.Blank(Root<UISoundManager>("UI sounds"));
+            Camera camera = Root<Camera>("Main Camera");
             camera.transform.position = new Vector3(0f, 0f, -10f);
-            camera.AddComponent<CameraController>();
+            camera.gameObject.AddComponent<CameraController>();
 
-            LineManager lines = Kit.Node<LineManager>("Roads");
+            LineManager lines = Root<LineManager>("Roads");
             foreach (float[] road in roads)
             {
                 LineManager.Gate gate = new LineManager.Gate();
@@ -65,26 +66,23 @@ namespace Example
                 lines.gates.Add(gate);
             }
 
-            GameObject enemies = Kit.Node<SpawnEnemy>("Enemies").gameObject;
-            GameObject towers = Kit.Node<SpawnTower>("Towers").gameObject;
-            GameObject bullets = Kit.Node<SpawnBullet>("Bullets").gameObject;
-            GameObject explosionPool = Kit.Node<SpawnExplosion>("Explosions").gameObject;
-            PoolFilled buildBars = Kit.Node<PoolFilled>("Build bars");
+            Root<SpawnEnemy>("Enemies");
+            Root<SpawnTower>("Towers");
+            Root<SpawnBullet>("Bullets");
+            Root<SpawnExplosion>("Explosions");
+            PoolFilled buildBars = Root<PoolFilled>("Build bars");
             buildBars.builTowerFilled = Kit.Blank(Kit.Node<BuildTowerFilled>("Build bar", buildBars.transform));
-            SpawnBulletExplosionController hits = Kit.Node<SpawnBulletExplosionController>("Bullet explosions");
-            hits.effectExplosionsFrefab.AddRange(explosions);
-            EffectSpawner effectSpawner = Kit.Node<EffectSpawner>("Effects");
-            Kit.Set(effectSpawner, "effectPrefabs", new List<EffectsController>(effects));
-            SpawnEnemyExplosionController deaths = Kit.Node<SpawnEnemyExplosionController>("Enemy explosions");
-            deaths.explosionPrefab = enemyExplosion;
-            ListTowerIconController icons = Kit.Node<ListTowerIconController>("Tower icons");
+            Root<SpawnBulletExplosionController>("Bullet explosions").effectExplosionsFrefab.AddRange(explosions);
+            Kit.Set(Root<EffectSpawner>("Effects"), "effectPrefabs", new List<EffectsController>(effects));
+            Root<SpawnEnemyExplosionController>("Enemy explosions").explosionPrefab = enemyExplosion;
+            ListTowerIconController icons = Root<ListTowerIconController>("Tower icons");
             for (int id = 0; id < TowerParameter.Instance.GetNumberOfTower(); id++)
             {
                 icons.listIconSprite.Add(Sprite.Create());
             }
-            GameObject enemySounds = Kit.Blank(Kit.Node<EnemySoundManager>("Enemy sounds")).gameObject;
+            Kit.Blank(Root<EnemySoundManager>("Enemy sounds"));
 
-            GameplayManager battle = Kit.Node<GameplayManager>("Battle");
+            GameplayManager battle = Root<GameplayManager>("Battle");
             TowerRangeController range = Kit.Node<TowerRangeController>("Tower range", battle.transform, -10f, 10f);
             range.rangeAttackMax = Kit.Node<RangeCircleController>("Range max", range.transform).gameObject;
             range.rangeAttackMin = Kit.Node<RangeCircleController>("Range min", range.transform).gameObject;
@@ -92,7 +90,7 @@ namespace Example
             range.rangeAttackMin.AddComponent<SpriteRenderer>();
             battle.towerRange = range.gameObject;
 
-            CanvasController canvas = Kit.Node<CanvasController>("Canvas");
+            CanvasController canvas = Root<CanvasController>("Canvas");
             Transform c = canvas.transform;
             canvas.missonMessage = Label("Mission", c, "");
             canvas.waveMessage = Label("Wave", c, "");
@@ -105,7 +103,6 @@ namespace Example
             canvas.pauseButtonController = Kit.Node<PauseButtonController>("Pause", c);
             canvas.speedButtonController = Kit.Node<SpeedButtonController>("Speed", c);
             Kit.Set(canvas.speedButtonController, "speedText", AddText(canvas.speedButtonController.gameObject, "X1"));
-            Kit.Set(canvas, "waveIcon", Kit.Node<Image>("Wave icon", c));
             Kit.Set(canvas, "prefabSetting", settings);
             Kit.Set(canvas, "prefabEndgame", endGame);
             canvas.uiTest = Kit.Node<UITestGroup>("UI test", c);
@@ -123,7 +120,7 @@ namespace Example
             canvas.upgradeTowerPopupController = TowerPopup(c);
             Kit.Blank(canvas);
 
-            UnityAdsMannager ads = Kit.Node<UnityAdsMannager>("Ads");
+            UnityAdsMannager ads = Root<UnityAdsMannager>("Ads");
             ads.giftBox = Button("Gift box", ads.transform, ads.OnClickGiftBox);
             ads.giftBox.gameObject.SetActive(false);
             ads.videoPopUp = Kit.Node<Image>("Video popup", ads.transform);
@@ -137,7 +134,7 @@ namespace Example
             Button("Close video", video, ads.ClosePopup);
             video.gameObject.SetActive(false);
 
-            GameplayBackgroundMusic music = Kit.Node<GameplayBackgroundMusic>("Music");
+            GameplayBackgroundMusic music = Root<GameplayBackgroundMusic>("Music");
             // The battle music follows the map's area (one theme per area).
             music.mapTheme = (MapTheme)WorldMapParameter.Instance.GetAreaId(GameData.Instance.MapID);
             music.audioSources = new AudioSource[4];
@@ -146,14 +143,23 @@ namespace Example
                 music.audioSources[i] = Kit.Node<AudioSource>((MapTheme)i + " music", music.transform);
             }
 
-            TutorialManager tutorial = Kit.Node<TutorialManager>("Tutorial");
+            TutorialManager tutorial = Root<TutorialManager>("Tutorial");
             tutorial.startWaveMessage = Label("Tutorial text", tutorial.transform, "").gameObject;
             tutorial.arrow = Kit.Node("Arrow", tutorial.transform);
             tutorial.arrow.SetActive(false);
 
-            Kit.Activate(analytics, playGames, billing, loading.gameObject, uiSounds, camera, lines.gameObject, enemies, towers, bullets,
-                explosionPool, buildBars.gameObject, hits.gameObject, effectSpawner.gameObject, deaths.gameObject, icons.gameObject,
-                enemySounds, battle.gameObject, canvas.gameObject, ads.gameObject, music.gameObject, tutorial.gameObject);
+            Kit.Activate(roots.ToArray());
+            roots.Clear();
+        }
+
+        /// <summary>
+        /// A root of the scene, activated with the others once all are filled in.
+        /// </summary>
+        private static T Root<T>(string name) where T : Component
+        {
+            T component = Kit.Node<T>(name);
+            roots.Add(component.gameObject);
+            return component;
         }
 
         /// <summary>

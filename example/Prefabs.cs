@@ -73,13 +73,15 @@ namespace Example
             tower.gunBarrel = Kit.Node("gun barrel", tower.gun, 0f, -0.4f).transform;
             tower.shadow = Kit.Node("shadow", t, 0.05f, -0.05f);
             tower.levelIcon = Kit.Node("level icon", t, 0.3f, -0.3f);
-            tower.hellfireAnimation = Kit.Node<HellfireController>("hellfire", t);
+            tower.hellfireAnimation = Kit.Node<HellfireController>("hellfire sign", t);
             Kit.Set(tower.hellfireAnimation, "ready", Label("hellfire", tower.hellfireAnimation.transform, "ready"));
             Kit.Set(tower.hellfireAnimation, "running", Label("hellfire", tower.hellfireAnimation.transform, "burning"));
             tower.hellfireAnimation.gameObject.SetActive(false);
             TowerSoundController sound = go.GetComponent<TowerSoundController>();
             sound.attackEfxPrefab = new[] { Sound("attack sound", t) };
             Kit.Blank(sound);
+            // The popup shows damage per second for these (the radar must: the one-shot view reads a
+            // TowerAttackController), damage per volley for the others.
             bool continuous = id == 0 || id == 4 || id == Radar || id == Flamethrower || id == 8 || id == 13;
             tower.damageViewType = continuous ? DamageViewType.DmgPerSecend : DamageViewType.DmgOneShoot;
 
@@ -154,7 +156,6 @@ namespace Example
             BulletSoundController sound = go.GetComponent<BulletSoundController>();
             sound.attackEfxPrefab = new[] { Sound("shot sound", go.transform) };
             sound.sfxExplosionPrefab = new[] { Sound("explosion sound", go.transform) };
-            sound.sfxExplosion = new AudioSource[1];
             bullet.isDamageWhenInit = flights[id] == Move.MoveToMaxRange;
             bullet.invisible = id == 4 || id == 8 || id == 13;
             bullet.hasExplosion = data.bulletAoe > 0;
@@ -200,7 +201,7 @@ namespace Example
         /// <summary>
         /// A particle effect that a UnityAnimation plays and stops.
         /// </summary>
-        public static UnityAnimation Effect(string name, Transform parent)
+        private static UnityAnimation Effect(string name, Transform parent)
         {
             UnityAnimation animation = Kit.Node<UnityAnimation>(name, parent);
             ParticleSystem particles = animation.gameObject.AddComponent<ParticleSystem>();

@@ -12,6 +12,13 @@ namespace Gameplay
 
         void Update()
         {
+            // Pausing or the end of the battle cancels the purchase.
+            if (GameData.Instance.IsPause || GameData.Instance.IsGameOver)
+            {
+                SpawnTower.Current.Push(GetComponent<TowerController>(), id, 0);
+                GameData.Instance.IsBuying = false;
+                return;
+            }
             if (!Input.GetMouseButtonUp(0))
             {
                 return;

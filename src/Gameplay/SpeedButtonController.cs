@@ -13,6 +13,11 @@ namespace Gameplay
         public override void OnClick()
         {
             base.OnClick();
+            // The settings popup covers the button while paused.
+            if (GameData.Instance.IsPause)
+            {
+                return;
+            }
             GameData.Instance.Speed = GameData.Instance.Speed == 1 ? 2 : 1;
             string label = GameData.Instance.Speed == 1 ? KeyAnalytics.LABE_SPEED_X1 : KeyAnalytics.LABE_SPEED_X2;
             speedText.text = label;

@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads: an ad is always ready and a rewarded video always reports Finished.
+// Stand-in for Unity Ads: an ad is always ready and a rewarded video reports Finished on the next frame.
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement
@@ -11,7 +11,7 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             Debug.Log("Ads: rewarded video shown");
-            options.resultCallback(ShowResult.Finished);
+            PluginAnswers.Post(() => options.resultCallback(ShowResult.Finished));
         }
     }
 

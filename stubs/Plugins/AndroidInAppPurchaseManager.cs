@@ -1,5 +1,4 @@
-// Stand-in for the Google Play billing plug-in: the store answers on the next frame, through the
-// plug-in's hidden listener object; nothing is paid, so a purchase fails as unpaid and the
+// Stand-in for the Google Play billing plug-in: the store answers on the next frame; nothing is paid, so a purchase fails as unpaid and the
 // inventory is empty, unless a test marks a product bought.
 using System;
 using System.Collections.Generic;
@@ -22,7 +21,6 @@ public class AndroidInAppPurchaseManager
     public readonly List<string> Products = new List<string>();
     public readonly AndroidInventory Inventory = new AndroidInventory();
     private readonly List<string> paid = new List<string>();
-    private BillingListener listener;
 
     public void AddProduct(string sku)
     {
@@ -81,32 +79,7 @@ public class AndroidInAppPurchaseManager
         {
             return;
         }
-        if (Client.listener == null)
-        {
-            GameObject go = new GameObject("[Billing]");
-            UnityEngine.Object.DontDestroyOnLoad(go);
-            Client.listener = go.AddComponent<BillingListener>();
-        }
-        Client.listener.answers.Add(() => action(result));
-    }
-}
-
-/// <summary>
-/// The plug-in's hidden object that receives the store's answers; the game's handlers run in its
-/// Update, a frame after the request, as with the real store.
-/// </summary>
-public class BillingListener : MonoBehaviour
-{
-    internal readonly List<Action> answers = new List<Action>();
-
-    private void Update()
-    {
-        Action[] due = answers.ToArray();
-        answers.Clear();
-        foreach (Action answer in due)
-        {
-            answer();
-        }
+        PluginAnswers.Post(() => action(result));
     }
 }
 

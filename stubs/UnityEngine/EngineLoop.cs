@@ -76,11 +76,11 @@ namespace UnityEngine
                     }
                 }
             }
+            Physics2D.Step();
             CallLive("Update");
             RunInvokes();
             RunCoroutines();
             CallLive("LateUpdate");
-            Physics2D.Step();
             RunDestroys();
             SceneManager.LoadPending();
             RunDestroys();
