@@ -1,0 +1,77 @@
+using Data;
+using Middle;
+using Parameter;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The tables and the saved progress and settings, read again by a new run of the program.
+    /// </summary>
+    public class DataTests : GameTest
+    {
+        [Fact]
+        public void ProgressOfOneRunIsReadByTheNext()
+        {
+            ReadWriteData.Instance.ReadSlotData(0);
+            UserData.Instance.SetMapStatus(0, 3);
+            UserData.Instance.SetAreaStatus(10);
+            Singleton<GameServiceManager>.Instance.KillEnemyCount = 42;
+            Singleton<GameServiceManager>.Instance.HandleKillEnemyCount();
+
+            NewRun();
+            ReadWriteData.Instance.ReadSlotData(0);
+
+            Assert.Equal(MapStatus.ThreeStar, UserData.Instance.GetMapStatus(0));
+            Assert.Equal(MapStatus.ZeroStar, UserData.Instance.GetMapStatus(1));
+            Assert.Equal(MapStatus.Lock, UserData.Instance.GetMapStatus(2));
+            Assert.True(UserData.Instance.HasUnlockedMap(12));
+            Assert.False(UserData.Instance.HasUnlockedMap(13));
+            Assert.Equal(3, MiddleDelivery.Instance.GetStarCount());
+            Assert.Equal(42, Singleton<GameServiceManager>.Instance.KillEnemyCount);
+        }
+
+        [Fact]
+        public void SettingsAreSavedAndReadBack()
+        {
+            Assert.True(Config.Instance.Sound && Config.Instance.Music && Config.Instance.Vibration);
+            Config.Instance.Sound = false;
+            Config.Instance.Vibration = false;
+            Config.Instance.Rate = true;
+
+            NewRun();
+
+            Assert.False(Config.Instance.Sound);
+            Assert.True(Config.Instance.Music);
+            Assert.False(Config.Instance.Vibration);
+            Assert.True(Config.Instance.Rate);
+        }
+
+        [Fact]
+        public void ANewSlotOpensTheStartAndASavedOneKeepsWhatWasBought()
+        {
+            ReadWriteData.Instance.ReadSlotData(0);
+            Assert.True(Config.Instance.IsReadedSlotData);
+            Assert.Equal(MapStatus.ZeroStar, UserData.Instance.GetMapStatus(0));
+            Assert.Equal(MapStatus.Lock, UserData.Instance.GetMapStatus(19));
+            Assert.True(UserData.Instance.GetTowerUnlockStatus(7));
+            Assert.False(UserData.Instance.GetTowerUnlockStatus(8));
+            UserData.Instance.SetTowerLockStatus(8, true);
+
+            NewRun();
+            ReadWriteData.Instance.ReadSlotData(0);
+
+            Assert.True(UserData.Instance.GetTowerUnlockStatus(8));
+            Assert.False(UserData.Instance.GetTowerUnlockStatus(9));
+            Assert.Equal(MapStatus.ZeroStar, UserData.Instance.GetMapStatus(0));
+        }
+
+        [Fact]
+        public void APricePastTheTopLevelIsNegative()
+        {
+            int top = TowerParameter.Instance.GetNumberOfLevel() - 1;
+            Assert.True(TowerParameter.Instance.GetPrice(0, top) > 0);
+            Assert.True(TowerParameter.Instance.GetPrice(0, top + 1) < 0);
+        }
+    }
+}
