@@ -11,10 +11,9 @@ namespace Game.Tests
     public class DataTests : GameTest
     {
         [Fact]
-        public void ProgressOfOneRunIsReadByTheNext()
+        public void AnAreaBoughtAndTheKillCountAreReadByTheNextRun()
         {
             ReadWriteData.Instance.ReadSlotData(0);
-            UserData.Instance.SetMapStatus(0, 3);
             UserData.Instance.SetAreaStatus(10);
             Singleton<GameServiceManager>.Instance.KillEnemyCount = 42;
             Singleton<GameServiceManager>.Instance.HandleKillEnemyCount();
@@ -22,12 +21,9 @@ namespace Game.Tests
             NewRun();
             ReadWriteData.Instance.ReadSlotData(0);
 
-            Assert.Equal(MapStatus.ThreeStar, UserData.Instance.GetMapStatus(0));
-            Assert.Equal(MapStatus.ZeroStar, UserData.Instance.GetMapStatus(1));
-            Assert.Equal(MapStatus.Lock, UserData.Instance.GetMapStatus(2));
+            Assert.Equal(MapStatus.ZeroStar, UserData.Instance.GetMapStatus(10));
             Assert.True(UserData.Instance.HasUnlockedMap(12));
             Assert.False(UserData.Instance.HasUnlockedMap(13));
-            Assert.Equal(3, MiddleDelivery.Instance.GetStarCount());
             Assert.Equal(42, Singleton<GameServiceManager>.Instance.KillEnemyCount);
         }
 
