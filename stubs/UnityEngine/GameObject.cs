@@ -162,20 +162,6 @@ namespace UnityEngine
                 CollectInChildren(child.gameObject, includeInactive, found);
             }
         }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = ownTransform; t != null; t = t.parent)
-            {
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return default(T);
-        }
-
         public static GameObject Find(string name)
         {
             foreach (GameObject go in EngineLoop.Objects)

@@ -25,17 +25,7 @@ namespace UnityEngine
             return keysThisFrame.Contains(key);
         }
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return keysThisFrame.Contains(key);
-        }
-
         public static bool GetMouseButtonUp(int button)
-        {
-            return button == 0 && mouseUpThisFrame;
-        }
-
-        public static bool GetMouseButtonDown(int button)
         {
             return button == 0 && mouseUpThisFrame;
         }

@@ -111,11 +111,6 @@ namespace UnityEngine
             return new Quaternion(r.x / length, r.y / length, r.z / length, r.w / length);
         }
 
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-        {
-            return Slerp(a, b, t);
-        }
-
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
             return new Quaternion(
