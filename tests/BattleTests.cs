@@ -294,6 +294,10 @@ namespace Game.Tests
             Click("Quit");
             Run(1f);
             Assert.Equal(Scenes.WorldMap, SceneManager.GetActiveScene().name);
+            foreach (string action in new[] { "Pause", "Resume Game", "Game Speed", "Restart Game", "Quit Game" })
+            {
+                Assert.Contains(AndroidGoogleAnalytics.Instance.Events, e => e.StartsWith("GamePlay / " + action + " / "));
+            }
         }
 
         [Fact]

@@ -177,10 +177,12 @@ namespace Gameplay
         {
             GameData.Instance.IsPause = false;
             Time.timeScale = GameData.Instance.Speed;
+            SendEvent(KeyAnalytics.ACTI_RESUME, "Wave " + GameData.Instance.CurrentWave);
         }
 
         public void Restart()
         {
+            SendEvent(KeyAnalytics.ACTI_RESTART, "Wave " + GameData.Instance.CurrentWave);
             // Set first: towers returned to the pool during a restart also drop their links.
             GameData.Instance.isRestart = true;
             SpawnEnemy.Current.Reload();
@@ -193,6 +195,7 @@ namespace Gameplay
 
         public void BackToWorldMap()
         {
+            SendEvent(KeyAnalytics.ACTI_QUIT_GAME, "Wave " + GameData.Instance.CurrentWave);
             StartCoroutine(GameApplication.Instance.IELoadScene("worldmap"));
         }
 

@@ -19,11 +19,6 @@ namespace DG.Tweening
         private float position;
         private bool started;
 
-        public bool IsActive()
-        {
-            return active;
-        }
-
         public void Kill()
         {
             active = false;
