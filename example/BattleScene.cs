@@ -195,7 +195,7 @@ namespace Example
 
         private static void BuildPrefabs()
         {
-            SettingPopupController setting = Popup<SettingPopupController>("Settings popup", out settings);
+            SettingPopupController setting = Kit.Popup<SettingPopupController>("Settings popup", out settings);
             Transform s = settings.transform;
             foreach (string option in new[] { "sound", "music", "vibration" })
             {
@@ -210,7 +210,7 @@ namespace Example
             Button("Restart", s, setting.OnClickRestart);
             Button("Quit", s, setting.OnClickQuit);
 
-            EndGamePupupController end = Popup<EndGamePupupController>("End popup", out endGame);
+            EndGamePupupController end = Kit.Popup<EndGamePupupController>("End popup", out endGame);
             Kit.Set(end, "title", Label("Result", endGame.transform, ""));
             GameObject[] stars = new GameObject[5];
             for (int i = 0; i < stars.Length; i++)
@@ -247,16 +247,6 @@ namespace Example
             effect.key = key;
             effect.timeLife = timeLife;
             return effect;
-        }
-
-        /// <summary>
-        /// A popup prefab, inactive until the battle shows it.
-        /// </summary>
-        private static T Popup<T>(string name, out GameObject prefab) where T : Component
-        {
-            prefab = EngineLoop.NewPrefab(name);
-            prefab.SetActive(false);
-            return prefab.AddComponent<T>();
         }
 
         private static Text Label(string name, Transform parent, string text)

@@ -75,7 +75,7 @@ namespace Example
             shop = ShopPopup();
             wiki = WikiPopup();
 
-            SettingPopupController setting = Popup<SettingPopupController>("Settings popup", out settings);
+            SettingPopupController setting = Kit.Popup<SettingPopupController>("Settings popup", out settings);
             foreach (string option in new[] { "sound", "music", "vibration" })
             {
                 string title = char.ToUpper(option[0]) + option.Substring(1);
@@ -87,20 +87,20 @@ namespace Example
             Button("Vibration", settings.transform, setting.OnClickVibration);
             Button("Credits", settings.transform, setting.OnClickCredit);
 
-            Popup<CreditPopupController>("Credits popup", out credits);
+            Kit.Popup<CreditPopupController>("Credits popup", out credits);
             Label("Credit text", credits.transform, "Made by the game's team. Thanks for playing!");
 
-            StarNoticePopupController notice = Popup<StarNoticePopupController>("Star notice", out starNotice);
+            StarNoticePopupController notice = Kit.Popup<StarNoticePopupController>("Star notice", out starNotice);
             Kit.Set(notice, "content", Label("Stars needed", starNotice.transform, ""));
             Kit.Set(notice, "unlockMissionPrice", Label("Price", starNotice.transform, ""));
             Button("Unlock", starNotice.transform, notice.OnClickUnlockThisMission);
 
-            PanelQuitGamePopupController quitPopup = Popup<PanelQuitGamePopupController>("Quit popup", out quit);
+            PanelQuitGamePopupController quitPopup = Kit.Popup<PanelQuitGamePopupController>("Quit popup", out quit);
             Label("Quit text", quit.transform, "Quit the game?");
             Button("Yes", quit.transform, quitPopup.OnClickYesButton);
             Button("No", quit.transform, quitPopup.OnClickNoButton);
 
-            AskRatePopupController rate = Popup<AskRatePopupController>("Rate popup", out askRate);
+            AskRatePopupController rate = Kit.Popup<AskRatePopupController>("Rate popup", out askRate);
             Label("Rate text", askRate.transform, "Enjoying the game? Please rate it.");
             Button("Rate", askRate.transform, rate.OnClickRateButton);
             Button("Later", askRate.transform, rate.OnClickRemindLateButton);
@@ -110,7 +110,7 @@ namespace Example
         private static GameObject LevelPopup()
         {
             GameObject go;
-            MapLevelPopupController popup = Popup<MapLevelPopupController>("Level popup", out go);
+            MapLevelPopupController popup = Kit.Popup<MapLevelPopupController>("Level popup", out go);
             MapLevelGroupManager groups = go.AddComponent<MapLevelGroupManager>();
             Transform t = go.transform;
             Kit.Set(popup, "txtMapName", Label("Map name", t, ""));
@@ -169,7 +169,7 @@ namespace Example
         private static GameObject ShopPopup()
         {
             GameObject go;
-            Popup<ShopPopupController>("Shop popup", out go).gameObject.AddComponent<EntryNamer>();
+            Kit.Popup<ShopPopupController>("Shop popup", out go).gameObject.AddComponent<EntryNamer>();
             GridShopItemController grid = Kit.Node<GridShopItemController>("Shop items", go.transform);
             // The template is the first slot; the grid clones it for the others.
             ShopItemController item = Kit.Node<ShopItemController>("Restore", grid.transform);
@@ -205,7 +205,7 @@ namespace Example
         private static GameObject WikiPopup()
         {
             GameObject go;
-            WikiPopupManager manager = Popup<WikiPopupController>("Wiki popup", out go).gameObject.AddComponent<WikiPopupManager>();
+            WikiPopupManager manager = Kit.Popup<WikiPopupController>("Wiki popup", out go).gameObject.AddComponent<WikiPopupManager>();
             go.AddComponent<EntryNamer>();
             Transform t = go.transform;
             ToggleGroupController tabs = Kit.Node<ToggleGroupController>("Tabs", t);
@@ -242,16 +242,6 @@ namespace Example
             Kit.Set(view, "contend", content.gameObject);
             view.gameObject.SetActive(false);
             return view;
-        }
-
-        /// <summary>
-        /// A popup prefab, inactive until its Open shows it.
-        /// </summary>
-        private static T Popup<T>(string name, out GameObject prefab) where T : Component
-        {
-            prefab = EngineLoop.NewPrefab(name);
-            prefab.SetActive(false);
-            return prefab.AddComponent<T>();
         }
 
         private static UILabel Label(string name, Transform parent, string text)
