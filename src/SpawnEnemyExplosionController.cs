@@ -13,21 +13,7 @@ public class SpawnEnemyExplosionController : SingletonMonoBehaviour<SpawnEnemyEx
 
     public Gameplay.EffectsController Get()
     {
-        Gameplay.EffectsController explosion = null;
-        foreach (Gameplay.EffectsController item in pool)
-        {
-            if (!item.gameObject.activeSelf)
-            {
-                explosion = item;
-                break;
-            }
-        }
-        if (explosion == null)
-        {
-            explosion = Instantiate(explosionPrefab);
-            explosion.transform.SetParent(transform);
-            pool.Add(explosion);
-        }
+        Gameplay.EffectsController explosion = Gameplay.EffectsController.TakeFree(pool, explosionPrefab, transform);
         explosion.Play();
         return explosion;
     }

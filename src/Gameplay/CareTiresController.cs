@@ -10,11 +10,9 @@ namespace Gameplay
     {
         [HideInInspector] public float speed;
 
-        private Transform target;
-
         public void Init(Transform target, float speed)
         {
-            this.target = target;
+            followed = target;
             SetSpeed(speed);
             Play();
             Follow();
@@ -23,26 +21,6 @@ namespace Gameplay
         public void SetSpeed(float speed)
         {
             this.speed = speed;
-        }
-
-        public override void Stop()
-        {
-            target = null;
-            base.Stop();
-        }
-
-        private void LateUpdate()
-        {
-            Follow();
-        }
-
-        private void Follow()
-        {
-            if (target)
-            {
-                transform.position = target.position;
-                transform.rotation = target.rotation;
-            }
         }
     }
 }

@@ -21,31 +21,9 @@ namespace Gameplay
                 pools.Add(key, pool);
             }
 
-            EffectsController effect = null;
-            foreach (EffectsController item in pool)
-            {
-                if (!item.gameObject.activeSelf)
-                {
-                    effect = item;
-                    break;
-                }
-            }
-            if (effect == null)
-            {
-                // A key with no prefab leaves prefab null, and Instantiate then throws.
-                EffectsController prefab = null;
-                foreach (EffectsController item in effectPrefabs)
-                {
-                    if (item.key == key)
-                    {
-                        prefab = item;
-                        break;
-                    }
-                }
-                effect = Instantiate(prefab);
-                effect.transform.SetParent(transform);
-                pool.Add(effect);
-            }
+            // A key with no prefab leaves prefab null, and Instantiate then throws.
+            EffectsController prefab = effectPrefabs.Find(item => item.key == key);
+            EffectsController effect = EffectsController.TakeFree(pool, prefab, transform);
             effect.gameObject.SetActive(true);
             return effect;
         }

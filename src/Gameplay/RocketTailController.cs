@@ -12,6 +12,7 @@ namespace Gameplay
 
         public override void Play()
         {
+            followed = target.transform;
             base.Play();
             Follow();
         }
@@ -20,21 +21,6 @@ namespace Gameplay
         {
             target = null;
             base.Stop();
-        }
-
-        // LateUpdate, so the tail is placed after the rocket has moved this frame.
-        private void LateUpdate()
-        {
-            Follow();
-        }
-
-        private void Follow()
-        {
-            if (target)
-            {
-                transform.position = target.transform.position;
-                transform.rotation = target.transform.rotation;
-            }
         }
     }
 }
