@@ -195,20 +195,10 @@ namespace Example
 
         private static void BuildPrefabs()
         {
-            SettingPopupController setting = Kit.Popup<SettingPopupController>("Settings popup", out settings);
-            Transform s = settings.transform;
-            foreach (string option in new[] { "sound", "music", "vibration" })
-            {
-                string title = char.ToUpper(option[0]) + option.Substring(1);
-                Kit.Set(setting, option + "On", Label(title + " is", s, "on").gameObject);
-                Kit.Set(setting, option + "Off", Label(title + " is", s, "off").gameObject);
-            }
-            Button("Sound", s, setting.OnClickSound);
-            Button("Music", s, setting.OnClickMusic);
-            Button("Vibration", s, setting.OnClickVibration);
-            Button("Resume", s, setting.OnClickResume);
-            Button("Restart", s, setting.OnClickRestart);
-            Button("Quit", s, setting.OnClickQuit);
+            SettingPopupController setting = WorldMapScene.SettingsPopup(out settings);
+            WorldMapScene.Button("Resume", settings.transform, setting.OnClickResume);
+            WorldMapScene.Button("Restart", settings.transform, setting.OnClickRestart);
+            WorldMapScene.Button("Quit", settings.transform, setting.OnClickQuit);
 
             EndGamePupupController end = Kit.Popup<EndGamePupupController>("End popup", out endGame);
             Kit.Set(end, "title", Label("Result", endGame.transform, ""));

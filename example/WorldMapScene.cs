@@ -75,16 +75,7 @@ namespace Example
             shop = ShopPopup();
             wiki = WikiPopup();
 
-            SettingPopupController setting = Kit.Popup<SettingPopupController>("Settings popup", out settings);
-            foreach (string option in new[] { "sound", "music", "vibration" })
-            {
-                string title = char.ToUpper(option[0]) + option.Substring(1);
-                Kit.Set(setting, option + "On", Label(title + " is", settings.transform, "on").gameObject);
-                Kit.Set(setting, option + "Off", Label(title + " is", settings.transform, "off").gameObject);
-            }
-            Button("Sound", settings.transform, setting.OnClickSound);
-            Button("Music", settings.transform, setting.OnClickMusic);
-            Button("Vibration", settings.transform, setting.OnClickVibration);
+            SettingPopupController setting = SettingsPopup(out settings);
             Button("Credits", settings.transform, setting.OnClickCredit);
 
             Kit.Popup<CreditPopupController>("Credits popup", out credits);
@@ -105,6 +96,25 @@ namespace Example
             Button("Rate", askRate.transform, rate.OnClickRateButton);
             Button("Later", askRate.transform, rate.OnClickRemindLateButton);
             Button("Never", askRate.transform, rate.OnClickNoButton);
+        }
+
+        /// <summary>
+        /// The settings popup both scenes share: each setting's state and its button; each scene
+        /// adds its own buttons.
+        /// </summary>
+        internal static SettingPopupController SettingsPopup(out GameObject prefab)
+        {
+            SettingPopupController setting = Kit.Popup<SettingPopupController>("Settings popup", out prefab);
+            foreach (string option in new[] { "sound", "music", "vibration" })
+            {
+                string title = char.ToUpper(option[0]) + option.Substring(1);
+                Kit.Set(setting, option + "On", Label(title + " is", prefab.transform, "on").gameObject);
+                Kit.Set(setting, option + "Off", Label(title + " is", prefab.transform, "off").gameObject);
+            }
+            Button("Sound", prefab.transform, setting.OnClickSound);
+            Button("Music", prefab.transform, setting.OnClickMusic);
+            Button("Vibration", prefab.transform, setting.OnClickVibration);
+            return setting;
         }
 
         private static GameObject LevelPopup()
@@ -261,7 +271,7 @@ namespace Example
             return sprite;
         }
 
-        private static UIButton Button(string name, Transform parent, UnityAction onClick)
+        internal static UIButton Button(string name, Transform parent, UnityAction onClick)
         {
             UIButton button = Kit.Node<UIButton>(name, parent);
             button.onClick.AddListener(onClick);

@@ -79,15 +79,11 @@ namespace Game.Tests
         {
             foreach (Type type in assembly.GetTypes())
             {
-                if (type.ContainsGenericParameters || type.Namespace == "UnityEngine" || type.Namespace == "UnityEngine.SceneManagement")
+                if (!type.ContainsGenericParameters && type.Namespace != "UnityEngine" && type.Namespace != "UnityEngine.SceneManagement")
                 {
-                    if (type.BaseType != null && type.BaseType.IsGenericType && !type.BaseType.ContainsGenericParameters)
-                    {
-                        ResetFields(type.BaseType, strings);
-                    }
-                    continue;
+                    ResetFields(type, strings);
                 }
-                ResetFields(type, strings);
+                // The closed singletons, e.g. Singleton<PlatformEvent>, hold the instances.
                 if (type.BaseType != null && type.BaseType.IsGenericType && !type.BaseType.ContainsGenericParameters)
                 {
                     ResetFields(type.BaseType, strings);
