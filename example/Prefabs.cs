@@ -64,6 +64,8 @@ namespace Example
         {
             int id = data.id;
             TowerController tower = Kit.Prefab<TowerController>(PrefabName.Instance.GetTowerPrefabName(id, data.level), "tower_" + id + "_" + data.level);
+            // Serialized like a prefab field: a pooled, never-built tower still knows its id and level.
+            tower.tower = data;
             GameObject go = tower.gameObject;
             Transform t = go.transform;
             go.AddComponent<SpriteRenderer>();

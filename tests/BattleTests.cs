@@ -67,6 +67,26 @@ namespace Game.Tests
             return Enemies.First(e => e.enemy.id == id);
         }
 
+        /// <summary>
+        /// Towers stand in for the player here: every enemy but the first two dies at once.
+        /// </summary>
+        private static void WinLettingTwoEnemiesThrough()
+        {
+            for (int i = 0; i < 2000 && !GameData.Instance.IsGameOver; i++)
+            {
+                if (Shown("Start wave"))
+                {
+                    Input.Click("Start wave");
+                }
+                foreach (EnemyController enemy in Enemies.Where(e => !e.name.EndsWith("_0") && !e.name.EndsWith("_1")).ToList())
+                {
+                    enemy.DecreaseHealth(10000);
+                }
+                Run(0.05f);
+            }
+            Run(0.1f);
+        }
+
         private static bool Shown(string name)
         {
             return GameObject.Find(name) != null;
@@ -82,7 +102,8 @@ namespace Game.Tests
             Assert.Equal("20/20", TextOf("Health"));
             Assert.Equal("100", TextOf("Tower bar 3"));
             Assert.Equal(-4.5f, GameObject.Find("Tower bar").transform.localPosition.y, 1);
-            Assert.True(Shown("Start wave"));
+            // The first wave holds drones, so its button warns of flying enemies too.
+            Assert.True(Shown("Start wave") && Shown("Flying warning"));
             Assert.Contains("Gameplay", AndroidGoogleAnalytics.Instance.Views);
         }
 
@@ -121,6 +142,9 @@ namespace Game.Tests
             Assert.Equal("110", TextOf("Money"));
             Assert.Single(GameData.Instance.listActiveTower);
             Assert.Single(Object.FindObjectsOfType<TowerController>(), t => t.gameObject.activeInHierarchy);
+            // The denied tower went back to the pool, which drops it a minute later.
+            Run(61f);
+            Assert.Equal(new[] { cannon.gameObject }, SpawnTower.Current.tempList);
         }
 
         [Fact]
@@ -305,23 +329,16 @@ namespace Game.Tests
         {
             StartBattle(0, BattleLevel.Nightmare);
             Click("Speed");
-            // Towers stand in for the player here: every enemy but the first two dies at once.
-            for (int i = 0; i < 2000 && !GameData.Instance.IsGameOver; i++)
-            {
-                if (Shown("Start wave"))
-                {
-                    Input.Click("Start wave");
-                }
-                foreach (EnemyController enemy in Enemies.Where(e => !e.name.EndsWith("_0") && !e.name.EndsWith("_1")).ToList())
-                {
-                    enemy.DecreaseHealth(10000);
-                }
-                Run(0.05f);
-            }
-            Run(0.1f);
+            WinLettingTwoEnemiesThrough();
             Assert.Equal("18/20", TextOf("Health"));
             Assert.Equal("Victory", TextOf("Result"));
             Assert.Equal(4, GameObject.Find("End popup(Clone)").GetComponentsInChildren<UnityEngine.UI.Text>().Count(t => t.text == "*"));
+            // A poorer victory shows its own stars, and the best stays saved.
+            GameData.Instance.BattleLevel = BattleLevel.Normal;
+            Click("Play again");
+            Run(1f);
+            WinLettingTwoEnemiesThrough();
+            Assert.Equal(3, GameObject.Find("End popup(Clone)").GetComponentsInChildren<UnityEngine.UI.Text>().Count(t => t.text == "*"));
             NewRun();
             ReadWriteData.Instance.ReadSlotData(0);
             Assert.Equal(MapStatus.FourStar, UserData.Instance.GetMapStatus(0));

@@ -4,23 +4,18 @@ using UnityEngine.UI;
 namespace Gameplay
 {
     /// <summary>
-    /// End of battle popup: "Victory" with the map's stars, or "Defeat"; restart or back to the
-    /// world map.
+    /// End of battle popup: "Victory" with the stars this battle earned, or "Defeat"; restart or
+    /// back to the world map.
     /// </summary>
     public class EndGamePupupController : MonoBehaviour
     {
         [SerializeField] Text title;
         [SerializeField] GameObject[] stars;
 
-        public void Init(BattleStatus status)
+        public void Init(BattleStatus status, int starCount = 0)
         {
             gameObject.SetActive(true);
             title.text = status.ToString();
-            int starCount = 0;
-            if (status == BattleStatus.Victory)
-            {
-                starCount = (int)Middle.UserData.Instance.GetMapStatus(GameData.Instance.MapID);
-            }
             for (int i = 0; i < stars.Length; i++)
             {
                 stars[i].SetActive(i < starCount);

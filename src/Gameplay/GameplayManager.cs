@@ -51,7 +51,7 @@ namespace Gameplay
             Loading.Instance.HideLoading();
             Singleton<PlatformEvent>.Instance.analyticViewname = KeyAnalytics.VIEW_GAMEPLAY;
             Singleton<PlatformEvent>.Instance.analyticView.Invoke();
-            ShowStartWaveButton(false);
+            ShowStartWaveButton(SpawnEnemy.Current.IsFlyEnemyInWave(0));
         }
 
         void Update()
@@ -105,7 +105,7 @@ namespace Gameplay
             if (data.CurrentHealth <= 0)
             {
                 data.CurrentHealth = 0;
-                EndGame(BattleStatus.Defeat);
+                EndGame(BattleStatus.Defeat, 0);
             }
         }
 
@@ -116,14 +116,14 @@ namespace Gameplay
             // Saving also opens the next map.
             UserData.Instance.SetMapStatus(data.MapID, stars);
             data.IsVictory = true;
-            EndGame(BattleStatus.Victory);
+            EndGame(BattleStatus.Victory, stars);
         }
 
-        void EndGame(BattleStatus status)
+        void EndGame(BattleStatus status, int stars)
         {
             GameData.Instance.IsGameOver = true;
             Singleton<GameServiceManager>.Instance.HandleKillEnemyCount();
-            CanvasController.Current.endGamePupupController.Init(status);
+            CanvasController.Current.endGamePupupController.Init(status, stars);
         }
 
         /// <summary>

@@ -98,7 +98,7 @@ namespace Gameplay
 			}
 		}
 
-		bool IsFlyEnemyInWave(int wave)
+		internal bool IsFlyEnemyInWave(int wave)
 		{
 			if (wave >= (GameData.Instance.TotalWave))
 			{

@@ -5,6 +5,7 @@ namespace Parameter
     /// milliseconds. price is the cost of building this level, value the refund when sold.
     /// slowPercent is the enemy's speed percent while slowed (100 = no slow).
     /// </summary>
+    [System.Serializable]
     public class Tower
     {
         public int id;
