@@ -13,7 +13,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The battle as the start builds it, run frame by frame. Map 1's road from gate 0 runs along
-    /// y = 2.2 from x = -9 to -3, then down to y = 0.2 and on to x = 9.
+    /// y = 2.5 from x = -9 to -3, then down to y = 0.5 and on to x = 9.
     /// </summary>
     public class BattleTests : GameTest, System.IDisposable
     {

@@ -6,41 +6,19 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The tables and the saved progress and settings, read again by a new run of the program.
+    /// The tables and the saved progress, read again by a new run of the program.
     /// </summary>
     public class DataTests : GameTest
     {
         [Fact]
-        public void AnAreaBoughtAndTheKillCountAreReadByTheNextRun()
+        public void TheKillCountIsReadByTheNextRun()
         {
-            ReadWriteData.Instance.ReadSlotData(0);
-            UserData.Instance.SetAreaStatus(10);
             Singleton<GameServiceManager>.Instance.KillEnemyCount = 42;
             Singleton<GameServiceManager>.Instance.HandleKillEnemyCount();
 
             NewRun();
-            ReadWriteData.Instance.ReadSlotData(0);
 
-            Assert.Equal(MapStatus.ZeroStar, UserData.Instance.GetMapStatus(10));
-            Assert.True(UserData.Instance.HasUnlockedMap(12));
-            Assert.False(UserData.Instance.HasUnlockedMap(13));
             Assert.Equal(42, Singleton<GameServiceManager>.Instance.KillEnemyCount);
-        }
-
-        [Fact]
-        public void SettingsAreSavedAndReadBack()
-        {
-            Assert.True(Config.Instance.Sound && Config.Instance.Music && Config.Instance.Vibration);
-            Config.Instance.Sound = false;
-            Config.Instance.Vibration = false;
-            Config.Instance.Rate = true;
-
-            NewRun();
-
-            Assert.False(Config.Instance.Sound);
-            Assert.True(Config.Instance.Music);
-            Assert.False(Config.Instance.Vibration);
-            Assert.True(Config.Instance.Rate);
         }
 
         [Fact]

@@ -22,8 +22,6 @@ namespace UnityEngine.Advertisements
 
     public enum ShowResult
     {
-        Failed,
-        Skipped,
         Finished
     }
 }

@@ -13,8 +13,7 @@ namespace DG.Tweening
 
     public enum LoopType
     {
-        Restart,
-        Yoyo
+        Yoyo = 1
     }
 
     public enum PathType
@@ -25,7 +24,6 @@ namespace DG.Tweening
 
     public enum PathMode
     {
-        Ignore,
         Full3D,
         TopDown2D
     }

@@ -18,13 +18,11 @@ public class AndroidInAppPurchaseManager
         get { return client ?? (client = new AndroidInAppPurchaseManager()); }
     }
 
-    public readonly List<string> Products = new List<string>();
     public readonly AndroidInventory Inventory = new AndroidInventory();
     private readonly List<string> paid = new List<string>();
 
     public void AddProduct(string sku)
     {
-        Products.Add(sku);
     }
 
     public void Connect(string base64Key)

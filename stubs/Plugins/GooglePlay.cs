@@ -1,6 +1,5 @@
-// Stand-in for the Play Games plug-in: connecting always succeeds; achievements and scores are printed and recorded.
+// Stand-in for the Play Games plug-in: connecting always succeeds; achievements and scores are printed.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public enum GP_ConnectionResultCode
@@ -12,7 +11,6 @@ public enum GP_ConnectionResultCode
 public enum GPConnectionState
 {
     STATE_DISCONNECTED,
-    STATE_CONNECTING,
     STATE_CONNECTED
 }
 
@@ -46,27 +44,13 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 
 public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 {
-    public readonly List<string> UnlockedAchievements = new List<string>();
-    /// <summary>
-    /// The last score submitted to each leaderboard.
-    /// </summary>
-    public readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
-
-    /// <summary>
-    /// An achievement unlocks once; unlocking it again does nothing.
-    /// </summary>
     public void UnlockAchievementById(string id)
     {
-        if (!UnlockedAchievements.Contains(id))
-        {
-            UnlockedAchievements.Add(id);
-            Debug.Log("Play Games: achievement " + id + " unlocked");
-        }
+        Debug.Log("Play Games: achievement " + id + " unlocked");
     }
 
     public void SubmitScoreById(string id, long score)
     {
-        Scores[id] = score;
         Debug.Log("Play Games: score " + score + " submitted to " + id);
     }
 

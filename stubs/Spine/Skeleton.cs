@@ -6,7 +6,7 @@ namespace Spine
     public class Skeleton
     {
         public List<Slot> slots = new List<Slot>();
-        public float R = 1f, G = 1f, B = 1f, A = 1f;
+        public float R = 1f;
     }
 
     public class Slot

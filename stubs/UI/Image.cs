@@ -1,9 +1,8 @@
-// Stand-in for Unity UI's Image: keeps the sprite and fill the game sets; draws nothing.
+// Stand-in for Unity UI's Image: keeps the sprite the game sets; draws nothing.
 namespace UnityEngine.UI
 {
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
         public AudioClip clip = new AudioClip { name = "blank" };
         public float volume = 1f;
         public bool loop;
-        public bool playOnAwake;
         private bool playing;
         private bool paused;
         private float playTime;

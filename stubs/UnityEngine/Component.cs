@@ -1,5 +1,4 @@
 // Stand-in for Unity's Component and Behaviour: what sits on a GameObject, and the enabled switch.
-using System;
 
 namespace UnityEngine
 {
@@ -31,16 +30,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return gameObject.GetComponents<T>();
         }
 
         public T GetComponentInChildren<T>()

@@ -289,7 +289,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour owner, string methodName)
         {
-            invokes.RemoveAll(entry => entry.owner == owner && (methodName == null || entry.methodName == methodName));
+            invokes.RemoveAll(entry => entry.owner == owner && entry.methodName == methodName);
         }
 
         internal static void StartCoroutine(Coroutine coroutine)

@@ -6,8 +6,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Escape, Space, Return, Mouse0,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+        Escape
     }
 
     public static class Input

@@ -12,11 +12,6 @@ namespace UnityEngine
         {
             get { return new Bounds(transform.TransformPoint(offset), Vector3.zero); }
         }
-
-        internal virtual float Radius
-        {
-            get { return 0f; }
-        }
     }
 
     public class BoxCollider2D : Collider2D
@@ -43,21 +38,6 @@ namespace UnityEngine
         }
     }
 
-    public class CircleCollider2D : Collider2D
-    {
-        public float radius = 0.5f;
-
-        internal override float Radius
-        {
-            get { return radius * Math.Max(Math.Abs(transform.lossyScale.x), Math.Abs(transform.lossyScale.y)); }
-        }
-
-        public override Bounds bounds
-        {
-            get { return new Bounds(transform.TransformPoint(offset), new Vector3(2 * Radius, 2 * Radius)); }
-        }
-    }
-
     public static class Physics2D
     {
         private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
@@ -67,7 +47,7 @@ namespace UnityEngine
             List<Collider2D> colliders = ActiveColliders();
             for (int i = colliders.Count - 1; i >= 0; i--)
             {
-                if (Overlap(colliders[i], point, 0f))
+                if (Overlap(colliders[i], point))
                 {
                     return colliders[i];
                 }
@@ -145,29 +125,15 @@ namespace UnityEngine
 
         private static bool Overlap(Collider2D a, Collider2D b)
         {
-            if (a is CircleCollider2D)
-            {
-                return Overlap(b, a.bounds.center, a.Radius);
-            }
-            if (b is CircleCollider2D)
-            {
-                return Overlap(a, b.bounds.center, b.Radius);
-            }
             Bounds p = a.bounds;
             Bounds q = b.bounds;
             return p.min.x <= q.max.x && q.min.x <= p.max.x && p.min.y <= q.max.y && q.min.y <= p.max.y;
         }
 
-        private static bool Overlap(Collider2D collider, Vector2 center, float radius)
+        private static bool Overlap(Collider2D collider, Vector2 point)
         {
             Bounds box = collider.bounds;
-            if (collider is CircleCollider2D)
-            {
-                float reach = collider.Radius + radius;
-                return ((Vector2)box.center - center).sqrMagnitude <= reach * reach;
-            }
-            Vector2 nearest = new Vector2(Mathf.Clamp(center.x, box.min.x, box.max.x), Mathf.Clamp(center.y, box.min.y, box.max.y));
-            return (nearest - center).sqrMagnitude <= radius * radius;
+            return box.min.x <= point.x && point.x <= box.max.x && box.min.y <= point.y && point.y <= box.max.y;
         }
     }
 }

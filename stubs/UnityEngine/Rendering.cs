@@ -7,32 +7,14 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
         public void SetColor(string propertyName, Color value)
         {
             values[propertyName] = value;
         }
 
-        public Color GetColor(string propertyName)
-        {
-            object value;
-            return values.TryGetValue(propertyName, out value) ? (Color)value : Color.white;
-        }
-
         public void SetFloat(string propertyName, float value)
         {
             values[propertyName] = value;
-        }
-
-        public float GetFloat(string propertyName)
-        {
-            object value;
-            return values.TryGetValue(propertyName, out value) ? (float)value : 0f;
         }
     }
 
@@ -116,11 +98,6 @@ namespace UnityEngine
         private bool playing;
         private float playTime;
 
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
-
         public bool isStopped
         {
             get { return !playing; }
@@ -140,10 +117,6 @@ namespace UnityEngine
         public void Stop()
         {
             playing = false;
-        }
-
-        public void Clear()
-        {
         }
 
         private void OnEnable()
