@@ -51,7 +51,7 @@ namespace UnityEngine
                 {
                     field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
                 }
-                else if (typeof(UnityEventBase).IsAssignableFrom(type) || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
+                else if (typeof(UnityEvent).IsAssignableFrom(type) || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
                 {
                     field.SetValue(component, Activator.CreateInstance(type));
                 }
@@ -137,17 +137,17 @@ namespace UnityEngine
             {
                 return value;
             }
-            UnityEventBase unityEvent = value as UnityEventBase;
+            UnityEvent unityEvent = value as UnityEvent;
             if (unityEvent != null)
             {
-                UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(type);
-                foreach (Delegate listener in unityEvent.Listeners)
+                UnityEvent copy = (UnityEvent)Activator.CreateInstance(type);
+                foreach (UnityAction listener in unityEvent.Listeners)
                 {
                     Object target = listener.Target as Object;
                     Object mapped;
                     if (!ReferenceEquals(target, null) && map.TryGetValue(target, out mapped))
                     {
-                        copy.Listeners.Add(Delegate.CreateDelegate(listener.GetType(), mapped, listener.Method));
+                        copy.Listeners.Add((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), mapped, listener.Method));
                     }
                     else
                     {

@@ -1,20 +1,16 @@
-// Stand-ins for Unity's renderers, sprites, materials and particle systems: they keep what the game sets; nothing is drawn.
+// Stand-ins for Unity's renderers, sprites, materials and particle systems: they keep what the game sets, but a material drops its values; nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Material : Object
     {
-        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
-
         public void SetColor(string propertyName, Color value)
         {
-            values[propertyName] = value;
         }
 
         public void SetFloat(string propertyName, float value)
         {
-            values[propertyName] = value;
         }
     }
 

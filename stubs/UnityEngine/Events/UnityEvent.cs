@@ -5,28 +5,18 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public abstract class UnityEventBase
+    public class UnityEvent
     {
-        internal abstract List<System.Delegate> Listeners { get; }
-    }
-
-    public class UnityEvent : UnityEventBase
-    {
-        private readonly List<System.Delegate> listeners = new List<System.Delegate>();
-
-        internal override List<System.Delegate> Listeners
-        {
-            get { return listeners; }
-        }
+        internal readonly List<UnityAction> Listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call)
         {
-            listeners.Add(call);
+            Listeners.Add(call);
         }
 
         public void Invoke()
         {
-            foreach (UnityAction call in listeners.ToArray())
+            foreach (UnityAction call in Listeners.ToArray())
             {
                 call();
             }
