@@ -7,8 +7,11 @@ public class GeneralPopupController : NGUIPopupController
 
     private void Start()
     {
-        // Shows a fixed sample text as soon as the popup starts.
-        Show("test", "dong tren \n dong duoi");
+        // Shows a fixed sample text as soon as the popup starts, unless a Show came first.
+        if (!isOpen)
+        {
+            Show("test", "dong tren \n dong duoi");
+        }
     }
 
     /// <summary>

@@ -50,7 +50,8 @@ public class LazeController : TowerAttackEffectController {
 
 	override public void Run(){
 		base.Run();
-		effectEnd.gameObject.SetActive(true);
+		if(effectEnd)
+			effectEnd.gameObject.SetActive(true);
 
 		// Both ends start at the origin so the line is invisible until Update first stretches it
 		// to the target.

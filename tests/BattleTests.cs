@@ -161,6 +161,13 @@ namespace Game.Tests
             Assert.Empty(Enemies);
             Assert.Equal((200 - 70 + 6 + 8 + 8).ToString(), TextOf("Money"));
             Assert.Equal(3, Singleton<GameServiceManager>.Instance.KillEnemyCount);
+            // A soldier on gate 1, out of the gun's reach, destroyed: the tower drops it from the list.
+            GameData.Instance.SetEnemyData(3, 0, 0, 0, 1);
+            GameData.Instance.CurrentWave = 3;
+            Click("Start wave");
+            Object.Destroy(WaitFor(0).gameObject);
+            Run(0.5f);
+            Assert.Empty(Enemies);
         }
 
         [Fact]
@@ -185,13 +192,18 @@ namespace Game.Tests
         {
             StartBattle();
             TowerController laser = Build(5, -6f, 1.2f);
+            LazeController beam = laser.GetComponentInChildren<LazeController>();
+            // The end effect is optional.
+            Kit.Set(beam, "effectEnd", null);
             Click("Start wave");
             EnemyController drone = WaitFor(5);
             Run(1f);
-            LazeController beam = laser.GetComponentInChildren<LazeController>();
             Assert.True(beam.isRunning);
             Assert.Equal(beam.target.transform.position, beam.GetComponent<LineRenderer>().GetPosition(1));
             Assert.True(Kit.Get<int>(drone, "currentHealth") < 50 || !drone.gameObject.activeSelf);
+            // An empty animation slot is passed over as targets come and go.
+            Kit.Set(laser.GetComponent<TowerAttackController>(), "animationsAttack", new[] { null, beam.gameObject });
+            Run(5f);
         }
 
         [Fact]
@@ -206,6 +218,14 @@ namespace Game.Tests
             Assert.True(cannon.lineTowerConnectionController.gameObject.activeSelf);
             Tap(-5f, 1.2f);
             Assert.Equal("33", TextOf("Damage"));
+            // The radar's hellfire doubles its own bonus: 15% at level 2, 30% while it burns.
+            Tap(0f, -3f);
+            Tap(-4f, 0f);
+            Click("Upgrade");
+            Run(22f);
+            Tap(-4f, 0f);
+            Click("Hellfire");
+            Assert.Equal(39, cannon.GetFinalDamage());
         }
 
         [Fact]
@@ -223,6 +243,10 @@ namespace Game.Tests
             Run(1f);
             Assert.Contains(drone, missiles.targets);
             Assert.DoesNotContain(drone, cannon.targets);
+            // Curved volleys launch their side missiles from one pair of side barrels.
+            Kit.Set(missiles.GetComponent<TowerAttackController>(), "bulletMoveCurve", true);
+            Run(4f);
+            Assert.Single(missiles.GetComponentsInChildren<Transform>(), t => t.name == "GunBarrelLeft");
         }
 
         [Fact]
@@ -399,6 +423,11 @@ namespace Game.Tests
             Run(0.5f);
             Assert.True(Find<CameraController>().isShaking);
             Assert.NotEqual(new Vector3(0f, 0f, -10f), Camera.main.transform.position);
+            // A second shake while the first runs still leaves the camera where it was.
+            Find<CameraController>().ShakeBig();
+            Run(2.5f);
+            Assert.False(Find<CameraController>().isShaking);
+            Assert.Equal(new Vector3(0f, 0f, -10f), Camera.main.transform.position);
             Assert.Equal(1, sounds.bossDead.Sum(s => s.playCount));
 
             Click("Pause");
@@ -410,6 +439,14 @@ namespace Game.Tests
             enemy.DecreaseHealth(10000);
             Run(0.5f);
             Assert.Equal(0, sounds.enemyDead.Sum(s => s.playCount));
+            // A rocket explosion taken from the pool sounds again once the sound is back on.
+            GameObject boom = SpawnExplosion.Current.GetAirCraftRocketExplosion();
+            Run(3.5f);
+            Click("Pause");
+            Click("Sound");
+            Click("Resume");
+            Assert.Same(boom, SpawnExplosion.Current.GetAirCraftRocketExplosion());
+            Assert.True(boom.GetComponent<AudioSource>().enabled);
         }
 
         [Fact]
@@ -425,6 +462,10 @@ namespace Game.Tests
             Run(3.5f);
             Assert.Equal(40, Kit.Get<int>(bike, "slowPercent"));
             Assert.Equal(0.4f, Kit.Get<Tween>(bike, "tween").timeScale, 2);
+            // Once the slow has run out, a weaker one takes hold.
+            Run(2f);
+            bike.DecreaseHealth(0, 80, 5000);
+            Assert.Equal(80, Kit.Get<int>(bike, "slowPercent"));
         }
     }
 }

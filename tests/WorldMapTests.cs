@@ -213,6 +213,7 @@ namespace Game.Tests
             Assert.Equal("tower_2", Kit.Get<UISprite>(content, "image").spriteName);
             Click("Enemies");
             Assert.Equal("1. Soldier", TextOf("itemName"));
+            Assert.Equal("enemy_0", Kit.Get<UISprite>(content, "image").spriteName);
             Assert.Equal("Health", TextOf("progressName0"));
             Click("Weapons");
             Click("Weapon button 1");

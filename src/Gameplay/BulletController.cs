@@ -269,8 +269,9 @@ namespace Gameplay
                 tail.GetComponent<RocketTailController>().Stop();
             }
             // Cancels a pending auto return so a bullet returned early is not pushed into the pool
-            // a second time.
+            // a second time, nor told of it.
             CancelInvoke("ReturnPool");
+            CancelInvoke("BeforeReturnPool");
             OnHide();
             SpawnBullet.Current.Push(this, this.id, this.level);
             eventReturnPool.Invoke();

@@ -157,6 +157,10 @@ namespace Gameplay
             // 0.09 is 0.3 squared, a 0.3 unit arrival radius.
             if(0.09f   > (this.transform.position - targetStartPos).sqrMagnitude) {
                 OnMoveComplete();
+            } else if(this.distance > this.range) {
+                // A bullet that circles the point without reaching it goes back once it has
+                // flown its range.
+                this.bulletController.ReturnPool();
             }
         }
 

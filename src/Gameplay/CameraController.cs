@@ -22,14 +22,16 @@ namespace Gameplay
         [ContextMenu("Shake")]
         public void Shake() 
         {
+            // A shake still running is completed first, so the camera is back in place before the
+            // new one starts from there.
+            transform.DOKill(true);
             isShaking = true;
-            // Shaking moves the camera, so its final position depends on where the tween leaves
-            // it.
             transform.DOShakePosition(duration, streng, vibro, randomness, snapping).OnComplete(EndShake);
         }
 
         public void ShakeBig()
         {
+            transform.DOKill(true);
             isShaking = true;
             // Lasts 2 seconds at twice the usual strength, whatever duration is set to.
             transform.DOShakePosition(2 , 2 * streng, vibro, randomness, snapping).OnComplete(EndShake);

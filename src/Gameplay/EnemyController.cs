@@ -265,8 +265,7 @@ namespace Gameplay
 
 		/// <summary>
 		/// Only a stronger slow (lower percent) replaces the current one; an equal percent only
-		/// extends the time. slowPercent is never reset to 100, so after one slow a weaker one is
-		/// ignored on a reused enemy.
+		/// extends the time. Once the slow time runs out, slowPercent is back at 100.
 		/// </summary>
 		public void SetSlow(int slowTime, int slowPercent)
 		{
@@ -326,6 +325,7 @@ namespace Gameplay
 			}
 			else
 			{
+				slowPercent = 100;
 				if (speedPercent < 100)
 				{
 					speedPercent += 2f;

@@ -42,7 +42,7 @@ namespace Gameplay
 
 			var n = list.Count;
 
-			if (Singleton<TestConfig>.Instance.NumberEnemyOneWave > 0)
+			if (Singleton<TestConfig>.Instance.NumberEnemyOneWave > 0 && Singleton<TestConfig>.Instance.NumberEnemyOneWave < n)
 			{
 				n = Singleton<TestConfig>.Instance.NumberEnemyOneWave;
 			}

@@ -79,7 +79,7 @@ namespace Gameplay {
 
 		public void RemoveTarget(EnemyController enemyController){
 			foreach(GameObject anim in animationsAttack){
-				if(anim.GetComponent<AnimationController>().target == enemyController.gameObject){
+				if(null != anim && anim.GetComponent<AnimationController>().target == enemyController.gameObject){
 					anim.GetComponent<AnimationController>().target = null;
 				}
 			}
@@ -212,7 +212,7 @@ namespace Gameplay {
 
 		private bool CheckTargetInAttackWithAnimationAttack(GameObject target){
 			foreach(var anim in animationsAttack){
-				if(target == anim.GetComponent<AnimationController>().target){
+				if(null != anim && target == anim.GetComponent<AnimationController>().target){
 					return true;
 				}
 			}
@@ -242,9 +242,11 @@ namespace Gameplay {
 			AttackTarget(0, 0);
 			
 			if(bulletMoveCurve == true){
-				// New left and right barrel objects are created on every curved shot, 0.8 to each
+				// Left and right barrel objects are created on the first curved shot, 0.8 to each
 				// side of the gun barrel.
-				CreateGunBarrel(0.8f);
+				if(gunBarrelLeft == null){
+					CreateGunBarrel(0.8f);
+				}
 				// Curved volleys add two side bullets launched at -30 and 30 degrees.
 				AttackTarget(0, -30, gunBarrelLeft.transform.position);
 				AttackTarget(0, 30, gunBarrelRight.transform.position );

@@ -203,13 +203,13 @@ namespace Gameplay
 				return false;
 			}
 
-			// Null entries found in the shared enemy list are removed from it while it is being
+			// Null entries found in the shared enemy list are removed from it while a copy of it is
 			// iterated.
 			if (GameData.Instance.listActiveEnemy.Count.Equals (0)) {
                     return false;
 			}
 
-			foreach (var monster in GameData.Instance.listActiveEnemy) {
+			foreach (var monster in GameData.Instance.listActiveEnemy.ToArray ()) {
 				if (null == monster) {
 					GameData.Instance.listActiveEnemy.Remove (monster);
 					continue;
@@ -251,7 +251,7 @@ namespace Gameplay
 
 			// The attack controller is told about each dropped target before the target leaves the
 			// list.
-			for (int i = 0; i < targets.Count; i++) {
+			for (int i = targets.Count - 1; i >= 0; i--) {
 				// Enemies are dropped when they are closer than the minimum range, farther than
 				// the maximum, or inactive.
 				if (this.SqrDistance (targets [i].gameObject) < attackRangeMin * attackRangeMin

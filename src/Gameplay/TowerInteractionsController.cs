@@ -112,16 +112,12 @@ namespace Gameplay
 
 		public void HellfireStart ()
 		{
-			foreach (var tower in interactionTowers) {
-				bonusDamagePercent = tower.tower.damageBonusPercentHellfire;
-			}
+			bonusDamagePercent = towerController.tower.damageBonusPercentHellfire;
 		}
 
 		public void HellfireEnd ()
 		{
-			foreach (var tower in interactionTowers) {
-				bonusDamagePercent = tower.tower.damageBonusPercent;
-			}
+			bonusDamagePercent = towerController.tower.damageBonusPercent;
 		}
 
 		public void DisconnectTowerCutRoad (TowerController towerCutRoad)

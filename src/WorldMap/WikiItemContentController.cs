@@ -194,8 +194,8 @@ namespace WorldMap
         }
 
         /// <summary>
-        /// Tower pictures are named "tower_" plus the id, e.g. "tower_3". Native size is applied to
-        /// the image, then the background is scaled.
+        /// Pictures are named "tower_" or "enemy_" plus the id, e.g. "tower_3". Native size is
+        /// applied to the image, then the background is scaled.
         /// </summary>
         private void SetImageSprite()
         {
@@ -203,6 +203,9 @@ namespace WorldMap
             {
                 case WikiItemType.Tower:
                     image.spriteName = "tower_" + itemId;
+                    break;
+                case WikiItemType.Eenemy:
+                    image.spriteName = "enemy_" + itemId;
                     break;
             }
             NGUITools.SetNativeSize(image);

@@ -14,13 +14,13 @@ namespace DG.Tweening
             return Add(new Sequence());
         }
 
-        public static void Kill(object target)
+        public static void Kill(object target, bool complete = false)
         {
-            foreach (Tween t in tweens)
+            foreach (Tween t in tweens.ToArray())
             {
                 if (t.Targets(target))
                 {
-                    t.Kill();
+                    t.Kill(complete);
                 }
             }
         }

@@ -7,10 +7,10 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        public static void DOKill(this Component target)
+        public static void DOKill(this Component target, bool complete = false)
         {
-            DOTween.Kill(target);
-            DOTween.Kill(target.transform);
+            DOTween.Kill(target, complete);
+            DOTween.Kill(target.transform, complete);
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)

@@ -19,8 +19,16 @@ namespace DG.Tweening
         private float position;
         private bool started;
 
-        public void Kill()
+        /// <summary>
+        /// With complete, a running tween with a set number of loops first jumps to its end and
+        /// calls OnComplete.
+        /// </summary>
+        public void Kill(bool complete = false)
         {
+            if (complete && active && loops >= 0)
+            {
+                Advance(float.MaxValue);
+            }
             active = false;
         }
 

@@ -14,9 +14,9 @@ namespace Gameplay.Explosion
 		/// </summary>
 		private void OnEnable()
 		{
-			if (!Config.Instance.Sound && GetComponent<AudioSource>() != null)
+			if (GetComponent<AudioSource>() != null)
 			{
-				transform.GetComponent<AudioSource>().enabled = false;
+				transform.GetComponent<AudioSource>().enabled = Config.Instance.Sound;
 			}
 			StartCoroutine(PushToPool(timeLife));
 		}
