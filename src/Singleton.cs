@@ -16,16 +16,7 @@ public abstract class Singleton<T> where T : new()
         {
             if (instance == null)
             {
-                T defaultInstance = default(T);
-                if (defaultInstance != null)
-                {
-                    defaultInstance = default(T);
-                    instance = defaultInstance;
-                }
-                else
-                {
-                    instance = new T();
-                }
+                instance = new T();
             }
             return instance;
         }

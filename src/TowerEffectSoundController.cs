@@ -12,7 +12,7 @@ public class TowerEffectSoundController : UnitSoundController
         for (int i = 0; i < attackEfxPrefab.Length; i++)
         {
             this.attackEfx[i] = Instantiate(attackEfxPrefab[i]);
-            if (base.transform.parent != null)
+            if (transform.parent != null)
             {
                 this.attackEfx[i].transform.parent = transform.parent;
             }

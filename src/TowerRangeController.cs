@@ -29,7 +29,7 @@ public class TowerRangeController : MonoBehaviour {
             if (haveRangeAttackMin)
             {
                 if(rangeAttackMin == null && rangeAttackMax != null){
-                    rangeAttackMin = Instantiate(rangeAttackMax) as GameObject;
+                    rangeAttackMin = Instantiate(rangeAttackMax);
                     rangeAttackMin.transform.parent = transform;
                     rangeAttackMin.name = "RangeAttackMin";
                     rangeAttackMin.GetComponent<SpriteRenderer>().color = new Color(1, 0, 0, 0.2f);

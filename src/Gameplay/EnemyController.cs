@@ -109,7 +109,7 @@ namespace Gameplay
 			// Guards the division when the parameter data gives zero health.
 			if (enemy.health > 0)
 			{
-				this.healthBarStatus.localScale = new Vector3((float)currentHealth / (float)enemy.health, 1, 1);
+				this.healthBarStatus.localScale = new Vector3((float)currentHealth / enemy.health, 1, 1);
 			}
 
 			// The boss voice fires once, at or below a tenth of max health; with 250 health that

@@ -34,7 +34,7 @@ namespace Gameplay{
 		{
 			// Grows by one clone only when empty, so Get never fails for lack of items.
 			if(pool.Count == 0) {
-				GameObject obj = Instantiate(builTowerFilled.gameObject) as GameObject;
+				GameObject obj = Instantiate(builTowerFilled.gameObject);
 				obj.transform.SetParent(transform);
 				pool.Add(obj.GetComponent<BuildTowerFilled>());
 				if(!tempList.Contains(obj)){

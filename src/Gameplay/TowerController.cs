@@ -110,8 +110,8 @@ namespace Gameplay
 			GameData.Instance.Money -= tower.price;
 
 			// Table values are hundredths: attackRangeMax 250 becomes 2.5 world units.
-			attackRangeMax = (float)tower.attackRangeMax / 100f;
-			attackRangeMin = (float)tower.attackRangeMin / 100f;
+			attackRangeMax = tower.attackRangeMax / 100f;
+			attackRangeMin = tower.attackRangeMin / 100f;
 			angularVelocity = tower.angularVelocity;
 
 			ShowSize (false);

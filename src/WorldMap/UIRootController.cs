@@ -74,7 +74,7 @@ namespace WorldMap
             {
                 if (_shopPopupController == null)
                 {
-                    GameObject go = Instantiate(shop) as GameObject;
+                    GameObject go = Instantiate(shop);
                     // Assigning the parent keeps the world transform, so the local scale is reset
                     // to one afterwards to fit the UI root.
                     go.transform.parent = this.transform;
@@ -99,7 +99,7 @@ namespace WorldMap
             {
                 if (_mapLevelPopupController == null)
                 {
-                    GameObject go = Instantiate(maplevel) as GameObject;
+                    GameObject go = Instantiate(maplevel);
                     go.transform.parent = this.transform;
                     go.transform.localScale = Vector3.one;
                     _mapLevelPopupController = go.GetComponent<MapLevelPopupController>();
@@ -119,7 +119,7 @@ namespace WorldMap
             {
                 if (_wikiPopupController == null)
                 {
-                    GameObject go = Instantiate(wiki) as GameObject;
+                    GameObject go = Instantiate(wiki);
                     go.transform.parent = this.transform;
                     go.transform.localScale = Vector3.one;
                     _wikiPopupController = go.GetComponent<WikiPopupController>();
@@ -139,7 +139,7 @@ namespace WorldMap
             {
                 if (_settingPopupController == null)
                 {
-                    GameObject go = Instantiate(settingPopup) as GameObject;
+                    GameObject go = Instantiate(settingPopup);
                     go.transform.parent = this.transform;
                     go.transform.localScale = Vector3.one;
                     _settingPopupController = go.GetComponent<SettingPopupController>();
@@ -159,7 +159,7 @@ namespace WorldMap
             {
                 if (_creditPopupController == null)
                 {
-                    GameObject go = Instantiate(creditPopup) as GameObject;
+                    GameObject go = Instantiate(creditPopup);
                     go.transform.parent = this.transform;
                     go.transform.localScale = Vector3.one;
                     _creditPopupController = go.GetComponent<CreditPopupController>();
@@ -179,7 +179,7 @@ namespace WorldMap
             {
                 if (_starNoticePopupController == null)
                 {
-                    GameObject go = Instantiate(starPopup) as GameObject;
+                    GameObject go = Instantiate(starPopup);
                     go.transform.parent = this.transform;
                     go.transform.localScale = Vector3.one;
                     _starNoticePopupController = go.GetComponent<StarNoticePopupController>();
@@ -199,7 +199,7 @@ namespace WorldMap
             {
                 if (_quitGamePopupController == null)
                 {
-                    GameObject go = Instantiate(quitPopup) as GameObject;
+                    GameObject go = Instantiate(quitPopup);
                     go.transform.parent = this.transform;
                     go.transform.localScale = Vector3.one;
                     // The assignment goes through the property setter, which stores the same
@@ -221,7 +221,7 @@ namespace WorldMap
             {
                 if (_askRatePopupController == null)
                 {
-                    GameObject go = Instantiate(askRatePopup) as GameObject;
+                    GameObject go = Instantiate(askRatePopup);
                     go.transform.parent = this.transform;
                     go.transform.localScale = Vector3.one;
                     // The assignment goes through the property setter, which stores

@@ -18,11 +18,11 @@ namespace WorldMap
             int totalEnemy = WikiPopupManager.Instance.enemysId.Count;
             if (index < totalEnemy)
             {
-                itemId = WikiPopupManager.Instance.enemysId[(int)index];
+                itemId = WikiPopupManager.Instance.enemysId[index];
             }
             else
             {
-                itemId = (int)WikiPopupManager.Instance.bossesId[(int)index - totalEnemy];
+                itemId = WikiPopupManager.Instance.bossesId[index - totalEnemy];
             }
         }
         protected override void SetSprite()

@@ -35,7 +35,7 @@ namespace WorldMap
             itemsCount = GetItemsCount();
             for (int i = 1; i < itemsCount; i++)
             {
-                GameObject go = Instantiate(item0.gameObject) as GameObject;
+                GameObject go = Instantiate(item0.gameObject);
                 go.transform.parent = item0.transform.parent;
                 go.transform.localScale = item0.transform.localScale;
                 WikiItemButton skillButton = go.GetComponent<WikiItemButton>();

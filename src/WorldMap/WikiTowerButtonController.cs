@@ -15,7 +15,7 @@ namespace WorldMap
         protected override void SetItemId()
         {
             base.SetItemId();
-            itemId = (int)index;
+            itemId = index;
         }
         protected override void SetSprite()
         {
