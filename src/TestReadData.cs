@@ -14,10 +14,6 @@ public class TestReadData : MonoBehaviour
 
     private void PrintUnitParameter()
     {
-        {
-            int type = 2;
-            int lev = 5;
-        }
     }
 
     /// <summary>
@@ -33,8 +29,8 @@ public class TestReadData : MonoBehaviour
     private void PrintUserData()
     {
         // Logs the unlock state of every tower index from 0 to count - 1.
-        int num = Middle.UserData.Instance.GetTowerCount();
-        for (int i = 0; i < num; i++)
+        int towerCount = Middle.UserData.Instance.GetTowerCount();
+        for (int i = 0; i < towerCount; i++)
         {
             Debug.Log("Tower " + i + ": " + Middle.UserData.Instance.GetTowerUnlockStatus(i));
         }

@@ -50,8 +50,7 @@ public class UnityAdsMannager : MonoBehaviour {
 	}
 
 	public static bool InternetStatus() {
-		bool val = Application.internetReachability == NetworkReachability.NotReachable ? false : true;
-		return val;
+		return Application.internetReachability != NetworkReachability.NotReachable;
 	}
 
 	public void ShowGiftBox() {

@@ -339,8 +339,7 @@ namespace Gameplay
                 // listed in the same order as the bullet ids.
                 GameObject effectExplosion = SingletonMonoBehaviour<SpawnBulletExplosionController>.Instance.GetExplosion(this.id);
                 if(target != null && target.gameObject.activeSelf) {
-                    Vector3 targetPos = this.transform.position;
-                    targetPos = target.transform.position;
+                    Vector3 targetPos = target.transform.position;
 
                     if(randomPosExplosion){
                         // Jitters the explosion up to 0.1 units on each axis so repeated hits do

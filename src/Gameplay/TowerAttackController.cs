@@ -138,8 +138,7 @@ namespace Gameplay {
 				return null;
 			}
 
-			BulletController bullet = null;
-			bullet = SpawnBullet.Current.Get(tower.id, tower.level);
+			BulletController bullet = SpawnBullet.Current.Get(tower.id, tower.level);
 
 			// The bullet starts facing the same way as the gun.
 			bullet.transform.eulerAngles = towerController.gun.transform.eulerAngles;
@@ -304,7 +303,7 @@ namespace Gameplay {
 					bullet.transform.position = gunBarrelLeft.transform.position;
 				}
 				// Flips between 1 and -1 so consecutive bullets alternate right and left barrels.
-				gunBarrelUsed = 0 - gunBarrelUsed;
+				gunBarrelUsed = -gunBarrelUsed;
 			}
 		}
 

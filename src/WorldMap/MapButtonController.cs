@@ -40,7 +40,6 @@ namespace WorldMap
         private void SetValue()
         {
             mapName = Parameter.WorldMapParameter.Instance.GetMapInfo(id).name;
-            Middle.UserData.Instance.GetMapStatus();
             starNumber = (int)Middle.UserData.Instance.GetMapStatus()[id];
             starCountRequirement = Parameter.WorldMapParameter.Instance.GetStarCountRequirement(id);
             unlockedByMoney = Middle.UserData.Instance.HasUnlockedMap(id);

@@ -227,7 +227,6 @@ namespace WorldMap
         {
             mapId = id;
             string mapName = Parameter.WorldMapParameter.Instance.GetMapInfo(id).name;
-            string des = Parameter.WorldMapParameter.Instance.GetMapInfo(id).description;
             txtMapName.text = mapName;
             miniMap.spriteName = "mini_map_" + id;
         }

@@ -119,7 +119,6 @@ namespace WorldMap
             towerPrice.gameObject.SetActive(true);
             
             Parameter.Tower param = Parameter.TowerParameter.Instance.GetTowerParameter(towerId, 0);
-            string towerNameStr = param.name;
             isAttackAir = param.isAirAttack;
             int price = param.price;
             towerPrice.text = price.ToString();
@@ -243,8 +242,7 @@ namespace WorldMap
 
         private void AutoSelect()
         {
-            int idCell = -1;
-            idCell = PlayerPrefs.GetInt(KEY_AUTO_SELECT_TOWER + id, UnSelectValue);
+            int idCell = PlayerPrefs.GetInt(KEY_AUTO_SELECT_TOWER + id, UnSelectValue);
 
             // Clicks are staggered by slot order at 0.15s per slot: slot 4 fires after 0.6s, so
             // the slots fill in sequence.
