@@ -17,7 +17,7 @@ public class TestEnemyColor : MonoBehaviour
 
     private void Start()
     {
-        ChangeColor1();
+        SetSkeletonRed();
     }
 
     /// <summary>
@@ -26,26 +26,26 @@ public class TestEnemyColor : MonoBehaviour
     /// </summary>
     private void changeColor()
     {
-        SkeletonAnimation ds = GetComponent<SkeletonAnimation>();
+        SkeletonAnimation skeletonAnimation = GetComponent<SkeletonAnimation>();
 
         foreach (string slot in slots)
         {
-            foreach (Slot slot0 in ds.skeleton.slots)
+            foreach (Slot skeletonSlot in skeletonAnimation.skeleton.slots)
             {
-                if (slot.Equals(slot0.data.name))
+                if (slot.Equals(skeletonSlot.data.name))
                 {
-                    slot0.R = color.r;
-                    slot0.G = color.g;
-                    slot0.B = color.b;
-                    slot0.A = color.a;
+                    skeletonSlot.R = color.r;
+                    skeletonSlot.G = color.g;
+                    skeletonSlot.B = color.b;
+                    skeletonSlot.A = color.a;
                 }
             }
         }
     }
 
-    private void ChangeColor1()
+    private void SetSkeletonRed()
     {
-        Skeleton ds = GetComponent<SkeletonAnimation>().skeleton;
-        ds.R = 255;
+        Skeleton skeleton = GetComponent<SkeletonAnimation>().skeleton;
+        skeleton.R = 255;
     }
 }

@@ -13,7 +13,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The world map's jobs, played by clicks and keys in the scene the start builds.
+    /// The world map's features, played by clicks and keys in the scene the start builds.
     /// </summary>
     public class WorldMapTests : GameTest
     {

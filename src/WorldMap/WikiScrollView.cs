@@ -38,10 +38,10 @@ namespace WorldMap
                 GameObject go = Instantiate(item0.gameObject);
                 go.transform.parent = item0.transform.parent;
                 go.transform.localScale = item0.transform.localScale;
-                WikiItemButton skillButton = go.GetComponent<WikiItemButton>();
-                skillButton.Init(i);
-                itemButtons.Add(skillButton);
-                skillButton.UnSelected();
+                WikiItemButton itemButton = go.GetComponent<WikiItemButton>();
+                itemButton.Init(i);
+                itemButtons.Add(itemButton);
+                itemButton.UnSelected();
             }
             contend.GetComponent<ToggleGroupController>().AddMember();
             isGenerateItems = true;
